@@ -36,9 +36,9 @@ public class GlovesMove : MonoBehaviour {
 	{
 		if(TouchManager.touchCount > 0)
 		{
-			// The glove follows the touch only in these two states. Otherwise it keeps its last
-			// position.
-			if(GameManager.currentState == GameState.Begin || GameManager.currentState == GameState.PlayAnimation)
+			// The glove follows the touch in these three states, play (eTurtoring) included.
+			// Otherwise it keeps its last position.
+			if(GameManager.currentState == GameState.Begin || GameManager.currentState == GameState.PlayAnimation || GameManager.currentState == GameState.eTurtoring)
 			{
 				Vector3 temp = TouchManager.myTouch.touchPosition;
 				// The touch is projected 2.8 units in front of the camera, then offset and clamped

@@ -1,0 +1,8 @@
+/// <summary>
+/// Indices into the spawners' and the store's ball prefabs.
+/// </summary>
+public enum BallModel {
+	Classic,
+	Street,
+	Golden
+}

@@ -1,0 +1,7 @@
+public enum BallState {
+	Static,
+	Moving,
+	Hold,
+	Out,
+	Goal
+}

@@ -1,0 +1,8 @@
+public enum BallStyle {
+	Normal,
+	Banana,
+	Thunder,
+	CornerBall,
+	ThreeBall,
+	RealFake
+}

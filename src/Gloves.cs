@@ -1,0 +1,7 @@
+/// <summary>
+/// Indices into the store's glove prefabs.
+/// </summary>
+public enum Gloves {
+	Basic,
+	Pro
+}

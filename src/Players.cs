@@ -1,0 +1,7 @@
+/// <summary>
+/// Indices into the kicker prefabs.
+/// </summary>
+public enum Players {
+	Striker,
+	Captain
+}

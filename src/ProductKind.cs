@@ -1,0 +1,6 @@
+public enum ProductKind {
+	Effect,
+	Model,
+	Glove,
+	Player
+}

@@ -1,0 +1,24 @@
+// Stand-in for UnityEngine.Color.
+namespace UnityEngine
+{
+	public struct Color
+	{
+		public float r;
+		public float g;
+		public float b;
+		public float a;
+
+		public Color(float r, float g, float b, float a)
+		{
+			this.r = r;
+			this.g = g;
+			this.b = b;
+			this.a = a;
+		}
+
+		public static implicit operator Color(Vector4 v)
+		{
+			return new Color(v.x, v.y, v.z, v.w);
+		}
+	}
+}
