@@ -27,7 +27,7 @@ public static class Scenes
 		glove.AddComponent<BoxCollider>();
 		glove.AddComponent<GlovesMove>();
 		glove.AddComponent<GlovesRotate>();
-		GameObject hitEffect = Prefab("HitEffect", "Untagged");
+		GameObject hitEffect = Prefab("HitEffect", "Effect");
 		hitEffect.AddComponent<AutoDestroy>().lifeTime = 0.5f;
 		glove.AddComponent<GlovesHit>().hitEffect = hitEffect;
 		Make("Holder", "GoalHolder", glove.transform.position, glove).AddComponent<SphereCollider>().isTrigger = true;
@@ -43,7 +43,7 @@ public static class Scenes
 		Make("TouchManager", "Untagged", Vector3.zero).AddComponent<TouchManager>();
 		Make("GameManager", "Untagged", Vector3.zero).AddComponent<GameManager>();
 
-		GameObject hint = Prefab("HintPoint", "Untagged");
+		GameObject hint = Prefab("HintPoint", "HintPoint");
 		hint.AddComponent<Renderer>();
 		hint.AddComponent<HintPoint>();
 		GameObject obj = Make("SoccerManager", "Untagged", Vector3.zero);

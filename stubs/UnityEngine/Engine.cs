@@ -34,6 +34,7 @@ namespace UnityEngine
 		{
 			foreach (GameObject obj in scene)
 			{
+				obj.inScene = false;
 				obj.destroyed = true;
 				obj.components.ForEach(c => c.destroyed = true);
 			}
@@ -52,6 +53,7 @@ namespace UnityEngine
 		{
 			foreach (GameObject o in obj.Tree())
 			{
+				o.inScene = false;
 				scene.Remove(o);
 			}
 		}
@@ -114,7 +116,7 @@ namespace UnityEngine
 			{
 				Component c = toAwake[0];
 				toAwake.RemoveAt(0);
-				if (c is MonoBehaviour && scene.Contains(c.gameObject))
+				if (c is MonoBehaviour && c.gameObject.inScene)
 				{
 					toStart.Add(c);
 					Call(c, "Awake", null);
@@ -124,7 +126,7 @@ namespace UnityEngine
 
 		static bool Live(Component c)
 		{
-			if (c.destroyed || !scene.Contains(c.gameObject) || !c.gameObject.activeInHierarchy || toDestroy.Contains(c))
+			if (c.destroyed || !c.gameObject.inScene || !c.gameObject.activeInHierarchy || toDestroy.Contains(c))
 			{
 				return false;
 			}
@@ -155,7 +157,7 @@ namespace UnityEngine
 					return;
 				}
 				invokes.Remove(next);
-				if (next.target && next.target.gameObject && scene.Contains(next.target.gameObject))
+				if (next.target && next.target.gameObject.inScene)
 				{
 					Call(next.target, next.method, null);
 				}
@@ -178,6 +180,7 @@ namespace UnityEngine
 				{
 					o.destroyed = true;
 					o.components.ForEach(c => c.destroyed = true);
+					o.inScene = false;
 					scene.Remove(o);
 				}
 			}

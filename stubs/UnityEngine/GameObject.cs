@@ -10,6 +10,7 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public int layer;
 		bool active = true;
+		internal bool inScene = true;
 		internal List<Component> components = new List<Component>();
 		readonly Transform myTransform;
 
