@@ -110,6 +110,8 @@ namespace UnityEngine
 			DestroyQueued();
 		}
 
+		/// <summary>Awake for every new behaviour in the scene, active or not; Start follows in
+		/// its first frame.</summary>
 		internal static void AwakeAll()
 		{
 			while (toAwake.Count > 0)
