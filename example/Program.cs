@@ -4,7 +4,6 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.Reflection;
 using UnityEngine;
 
 public static class Program
@@ -94,19 +93,11 @@ public static class Program
 		{
 			balls.Add(ball.Style + "/" + ball.CurrentState);
 		}
-		List<string> hud = new List<string>();
-		foreach (UILabel label in Scenes.hud.GetComponentsInChildren<UILabel>())
-		{
-			if (label.gameObject.activeSelf)
-			{
-				hud.Add(label.text);
-			}
-		}
 		return string.Format("t={0:F2} glove={1} tilt={2:F1} shadow={3:F2} balls=[{4}] score={5} coins={6} total={7} lives={8} combo={9} level={10} exp={11} hud=[{12}] sounds=[{13}]",
 			Time.realtimeSinceStartup, Scenes.glove.transform.position, Scenes.glove.transform.eulerAngles.z,
 			Scenes.shadow.GetComponent<Renderer>().material.GetColor("_Color").a, string.Join(" ", balls), DataManager.score,
 			DataManager.collectedCoins, DataManager.totalCoins, DataManager.lives, Combo.count,
-			LevelManager.CurrentLevel, DataManager.exp, string.Join(" | ", hud), Sounds());
+			LevelManager.CurrentLevel, DataManager.exp, string.Join(" | ", Scenes.Hud()), string.Join(" ", Scenes.Playing()));
 	}
 
 	static string StoreLine()
@@ -114,7 +105,7 @@ public static class Program
 		List<string> preview = new List<string>();
 		foreach (string name in new[] { "currentSoccer", "currentEffect", "currentGloves", "currentPlayers" })
 		{
-			GameObject obj = (GameObject)typeof(StoreManager).GetField(name, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+			GameObject obj = Scenes.Preview(name);
 			if (obj)
 			{
 				preview.Add(obj.name);
@@ -128,19 +119,6 @@ public static class Program
 			ui.maxLife.text, ui.lives.text, ui.coins[0].text, ui.totalCoins.text,
 			ui.itemSoccerBG.spriteName == "Itemtype_Selected" ? "ball" : "gloves",
 			ui.panelBall.activeSelf ? "B" : "-", ui.panelEffect.activeSelf ? "E" : "-",
-			ui.panelGloves.activeSelf ? "G" : "-", ui.panelPlayer.activeSelf ? "P" : "-", Sounds());
-	}
-
-	static string Sounds()
-	{
-		List<string> sounds = new List<string>();
-		foreach (FieldInfo field in typeof(SoundManager).GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
-		{
-			if (((AudioSource)field.GetValue(Scenes.sound)).isPlaying)
-			{
-				sounds.Add(field.Name);
-			}
-		}
-		return string.Join(" ", sounds);
+			ui.panelGloves.activeSelf ? "G" : "-", ui.panelPlayer.activeSelf ? "P" : "-", string.Join(" ", Scenes.Playing()));
 	}
 }

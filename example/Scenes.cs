@@ -2,6 +2,7 @@
 // that the inspector would hold. Prefabs are made with Engine.MakePrefab.
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 
 public static class Scenes
@@ -14,6 +15,7 @@ public static class Scenes
 	public static StoreManager store;
 	public static StoreUIManager storeUI;
 	public static List<Product> products = new List<Product>();
+	static readonly FieldInfo[] soundFields = typeof(SoundManager).GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
 
 	/// <summary>The arcade or endless game.</summary>
 	public static void Game(GameMode mode)
@@ -119,6 +121,41 @@ public static class Scenes
 		return balls;
 	}
 
+	/// <summary>The texts that the HUD shows.</summary>
+	public static List<string> Hud()
+	{
+		List<string> texts = new List<string>();
+		foreach (UILabel label in hud.GetComponentsInChildren<UILabel>())
+		{
+			if (label.gameObject.activeSelf)
+			{
+				texts.Add(label.text);
+			}
+		}
+		return texts;
+	}
+
+	/// <summary>The names of the SoundManager's sources that are playing.</summary>
+	public static List<string> Playing()
+	{
+		List<string> names = new List<string>();
+		foreach (FieldInfo field in soundFields)
+		{
+			if (((AudioSource)field.GetValue(sound)).isPlaying)
+			{
+				names.Add(field.Name);
+			}
+		}
+		return names;
+	}
+
+	/// <summary>The store's preview object in that field (currentSoccer, currentEffect,
+	/// currentGloves or currentPlayers).</summary>
+	public static GameObject Preview(string field)
+	{
+		return (GameObject)typeof(StoreManager).GetField(field, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+	}
+
 	static GameObject Make(string name, string tag, Vector3 position, GameObject parent = null)
 	{
 		GameObject obj = new GameObject(name) { tag = tag };
@@ -139,7 +176,7 @@ public static class Scenes
 
 	static void Set(string field, object value)
 	{
-		var info = spawner.GetType().GetField(field);
+		FieldInfo info = spawner.GetType().GetField(field);
 		if (info != null)
 		{
 			info.SetValue(spawner, value);
@@ -160,7 +197,7 @@ public static class Scenes
 	{
 		GameObject obj = Make("SoundManager", "Untagged", Vector3.zero);
 		sound = obj.AddComponent<SoundManager>();
-		foreach (var field in typeof(SoundManager).GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly))
+		foreach (FieldInfo field in soundFields)
 		{
 			AudioSource source = obj.AddComponent<AudioSource>();
 			source.clip = new AudioClip(field.Name, 1f);

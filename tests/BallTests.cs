@@ -37,8 +37,8 @@ public class BallTests
 		Assert.Equal(50, DataManager.score);
 		Assert.Equal(2, DataManager.collectedCoins);
 		Assert.Equal(2, PlayerPrefs.GetInt("TotalCoins"));
-		Assert.Contains("+2", Play.Hud());
-		Assert.Contains(Play.Hud(), text => ball.slogan.Take(3).Contains(text));
+		Assert.Contains("+2", Scenes.Hud());
+		Assert.Contains(Scenes.Hud(), text => ball.slogan.Take(3).Contains(text));
 		Assert.True(Scenes.sound.holdSound.isPlaying && Scenes.sound.cheerSound.isPlaying);
 
 		Engine.Run(0.5f);
@@ -62,7 +62,7 @@ public class BallTests
 		Assert.Equal(0.4f, ball.rigidbody.drag);
 		Engine.Run(0.2f);
 		Assert.Equal(1, DataManager.collectedCoins);
-		Assert.Contains(Play.Hud(), text => ball.slogan.Skip(3).Contains(text));
+		Assert.Contains(Scenes.Hud(), text => ball.slogan.Skip(3).Contains(text));
 		Assert.True(Scenes.sound.sloganBlockSound.isPlaying);
 
 		Engine.Run(3.3f);

@@ -1,6 +1,5 @@
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
@@ -54,16 +53,6 @@ static class Play
 		GameObject obj = (GameObject)Object.Instantiate(prefab, new Vector3(0f, 0.11f, 11f), Quaternion.identity);
 		Engine.Run(Engine.FrameTime);
 		return obj.GetComponentInChildren<Soccer>();
-	}
-
-	public static string[] Hud()
-	{
-		return Scenes.hud.GetComponentsInChildren<UILabel>().Where(l => l.gameObject.activeSelf).Select(l => l.text).ToArray();
-	}
-
-	public static GameObject Preview(string field)
-	{
-		return (GameObject)typeof(StoreManager).GetField(field, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
 	}
 
 	public static void Click(ProductKind kind, int index)

@@ -25,13 +25,13 @@ public class SoundAndHudTests
 		Play.Scene("arcade");
 		Display.ShowSlogan("Great Save", -240f);
 		Display.ShowAddCoins("+2", -150f);
-		Assert.Equal(new[] { "Great Save", "+2" }, Play.Hud());
+		Assert.Equal(new[] { "Great Save", "+2" }, Scenes.Hud());
 		Engine.Run(0.5f);
 		Display.ShowSlogan("Good", -240f);
-		Assert.Equal(new[] { "Good", "+2" }, Play.Hud());
+		Assert.Equal(new[] { "Good", "+2" }, Scenes.Hud());
 		Engine.Run(0.6f);
-		Assert.Equal(new[] { "Good" }, Play.Hud());
+		Assert.Equal(new[] { "Good" }, Scenes.Hud());
 		Engine.Run(0.5f);
-		Assert.Empty(Play.Hud());
+		Assert.Empty(Scenes.Hud());
 	}
 }

@@ -69,11 +69,11 @@ public class SpawnerTests
 		Play.Scene("arcade", ("EXP", 1100));
 		GameManager.playingTime = 300f;
 		int tries = 0;
-		while (!Play.Hud().Contains("Three Balls") && tries++ < 10000)
+		while (!Scenes.Hud().Contains("Three Balls") && tries++ < 10000)
 		{
 			Engine.Run(0.1f);
 		}
-		Assert.Contains("Three Balls", Play.Hud());
+		Assert.Contains("Three Balls", Scenes.Hud());
 		Engine.Run(3.6f);
 		List<Soccer> balls = Scenes.Balls();
 		Assert.Equal(3, balls.Count);

@@ -9,11 +9,11 @@ public class StoreTests
 	public void ClickPreviewsAnItemAndEquipsItWhenBought()
 	{
 		Play.Scene("store");
-		Assert.Equal("Ball0", Play.Preview("currentSoccer").name);
+		Assert.Equal("Ball0", Scenes.Preview("currentSoccer").name);
 		Assert.False(Scenes.store.buyButton.activeSelf);
 
 		Play.Click(ProductKind.Model, 2);
-		GameObject ball = Play.Preview("currentSoccer");
+		GameObject ball = Scenes.Preview("currentSoccer");
 		Assert.Equal("Ball2", ball.name);
 		Assert.Single(GameObject.FindGameObjectsWithTag("Soccer"));
 		Assert.Empty(ball.GetComponentsInChildren<Soccer>());
@@ -24,24 +24,24 @@ public class StoreTests
 		Assert.Equal(BallModel.Classic, DataManager.model);
 
 		Play.Click(ProductKind.Effect, 1);
-		GameObject effect = Play.Preview("currentEffect");
+		GameObject effect = Scenes.Preview("currentEffect");
 		Assert.Empty(effect.GetComponentsInChildren<AutoDestroy>());
 		Assert.Empty(effect.GetComponentsInChildren<FadeInOut>());
 		Engine.Run(5f);
 		Assert.True(effect);
 
 		Play.Click(ProductKind.Effect, 0);
-		Assert.False(Play.Preview("currentEffect"));
+		Assert.False(Scenes.Preview("currentEffect"));
 		Assert.False(Scenes.store.buyButton.activeSelf);
 		Assert.Equal(BallEffect.None, DataManager.effect);
 
 		Play.Click(ProductKind.Player, 1);
-		GameObject kicker = Play.Preview("currentPlayers");
+		GameObject kicker = Scenes.Preview("currentPlayers");
 		Assert.Equal(0.4f, kicker.transform.localScale.x);
 		Assert.Equal(-0.2f, kicker.transform.position.y);
 		Assert.False(kicker.GetComponentInChildren<SphereCollider>().renderer.enabled);
 		Assert.Empty(kicker.GetComponentsInChildren<Animator>());
-		Assert.False(Play.Preview("currentSoccer"));
+		Assert.False(Scenes.Preview("currentSoccer"));
 	}
 
 	[Fact]
@@ -50,16 +50,16 @@ public class StoreTests
 		Play.Scene("store", ("BoughtGlove1", 1));
 		StoreUIManager.ShowGlovesPanel();
 		Play.Click(ProductKind.Glove, 1);
-		Assert.Equal("Glove1", Play.Preview("currentGloves").name);
-		Assert.Empty(Play.Preview("currentGloves").GetComponentsInChildren<GlovesRotate>());
+		Assert.Equal("Glove1", Scenes.Preview("currentGloves").name);
+		Assert.Empty(Scenes.Preview("currentGloves").GetComponentsInChildren<GlovesRotate>());
 		Assert.False(Scenes.store.buyButton.activeSelf);
 		Assert.Equal(Gloves.Pro, DataManager.gloves);
 		Assert.Equal(1, PlayerPrefs.GetInt("Gloves"));
 
 		Play.Scene("store", ("Gloves", 1), ("BallModel", 2));
-		Assert.Equal("Ball2", Play.Preview("currentSoccer").name);
+		Assert.Equal("Ball2", Scenes.Preview("currentSoccer").name);
 		StoreUIManager.ShowGlovesPanel();
-		Assert.Equal("Glove1", Play.Preview("currentGloves").name);
+		Assert.Equal("Glove1", Scenes.Preview("currentGloves").name);
 	}
 
 	[Fact]
@@ -79,16 +79,16 @@ public class StoreTests
 		Assert.Equal("Itemtype_Deselected", ui.itemSoccerBG.spriteName);
 		Assert.True(ui.panelGloves.activeSelf && ui.panelPlayer.activeSelf);
 		Assert.False(ui.panelBall.activeSelf || ui.panelEffect.activeSelf);
-		Assert.Equal("Glove0", Play.Preview("currentGloves").name);
-		Assert.False(Play.Preview("currentSoccer"));
+		Assert.Equal("Glove0", Scenes.Preview("currentGloves").name);
+		Assert.False(Scenes.Preview("currentSoccer"));
 
 		StoreUIManager.ShowSoccerPanel();
 		Engine.Run(Engine.FrameTime);
 		Assert.True(ui.panelBall.activeSelf && ui.panelEffect.activeSelf);
 		Assert.False(ui.panelGloves.activeSelf || ui.panelPlayer.activeSelf);
 		Assert.Equal("Itemtype_Selected", ui.itemSoccerBG.spriteName);
-		Assert.Equal("Ball0", Play.Preview("currentSoccer").name);
-		Assert.False(Play.Preview("currentGloves"));
+		Assert.Equal("Ball0", Scenes.Preview("currentSoccer").name);
+		Assert.False(Scenes.Preview("currentGloves"));
 	}
 
 	[Fact]

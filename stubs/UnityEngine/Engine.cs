@@ -32,13 +32,10 @@ namespace UnityEngine
 		/// prefsFile.</summary>
 		public static void Reset(string prefsFile)
 		{
-			foreach (GameObject obj in scene)
+			foreach (GameObject obj in scene.ToArray())
 			{
-				obj.inScene = false;
-				obj.destroyed = true;
-				obj.components.ForEach(c => c.destroyed = true);
+				Unload(obj, true);
 			}
-			scene.Clear();
 			toAwake.Clear();
 			toStart.Clear();
 			toDestroy.Clear();
@@ -53,8 +50,7 @@ namespace UnityEngine
 		{
 			foreach (GameObject o in obj.Tree())
 			{
-				o.inScene = false;
-				scene.Remove(o);
+				Unload(o, false);
 			}
 		}
 
@@ -180,14 +176,24 @@ namespace UnityEngine
 				gameObject.transform.SetParent(null, true);
 				foreach (GameObject o in gameObject.Tree())
 				{
-					o.destroyed = true;
-					o.components.ForEach(c => c.destroyed = true);
-					o.inScene = false;
-					scene.Remove(o);
+					Unload(o, true);
 				}
 			}
 			toDestroy.Clear();
 			invokes.RemoveAll(i => i.target.destroyed);
+		}
+
+		/// <summary>Takes the object out of the scene; destroyed, it and its components read as
+		/// null.</summary>
+		static void Unload(GameObject obj, bool destroy)
+		{
+			obj.inScene = false;
+			scene.Remove(obj);
+			if (destroy)
+			{
+				obj.destroyed = true;
+				obj.components.ForEach(c => c.destroyed = true);
+			}
 		}
 
 		/// <summary>Calls the named method of the most-derived type that declares it, private ones
