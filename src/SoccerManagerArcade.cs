@@ -100,6 +100,8 @@ public class SoccerManagerArcade : MonoBehaviour
                 //GRP
                 case 2:
                     {
+                        // The shoe round has no style of its own; its balls play as Normal.
+                        style = BallStyle.Normal;
                         ProcessSpawnShoeGRP();
                         break;
                     }
@@ -324,6 +326,11 @@ public class SoccerManagerArcade : MonoBehaviour
         // the frame.
         liveSoccers.Clear();
         canSpawn = true;
+        // Spawns still queued by a special round are dropped, so none reach the new game.
+        foreach (SoccerManagerArcade manager in FindObjectsOfType(typeof(SoccerManagerArcade)))
+        {
+            manager.CancelInvoke();
+        }
         Destroy(livePlayer);
         DestroyAllSoccerAndEffects();
     }

@@ -58,6 +58,8 @@ public class SoccerManagerArcade_Old : MonoBehaviour
         // banana or thunder roll.
         if (UnityEngine.Random.Range(1, 100) > 90 && GameManager.playingTime > 20)
         {
+            // The shoe round has no style of its own; its balls play as Normal.
+            style = BallStyle.Normal;
             ProcessSpawnShoeGRP();
         }
 
@@ -184,6 +186,11 @@ public class SoccerManagerArcade_Old : MonoBehaviour
     {
         liveSoccers.Clear();
         canSpawn = true;
+        // Spawns still queued by a Banana or Thunder round are dropped, so none reach the new game.
+        foreach (SoccerManagerArcade_Old manager in FindObjectsOfType(typeof(SoccerManagerArcade_Old)))
+        {
+            manager.CancelInvoke();
+        }
         Destroy(livePlayer);
         DestroyAllSoccer();
     }

@@ -89,6 +89,8 @@ public class SoccerManagerEndless : MonoBehaviour
                 //GRP
                 case 2:
                     {
+                        // The shoe round has no style of its own; its balls play as Normal.
+                        style = BallStyle.Normal;
                         ProcessSpawnShoeGRP();
                         break;
                     }
@@ -287,6 +289,11 @@ public class SoccerManagerEndless : MonoBehaviour
         // Static state shared by all instances. Destroy runs at the end of the frame.
         liveSoccers.Clear();
         canSpawn = true;
+        // Spawns still queued by a special round are dropped, so none reach the new game.
+        foreach (SoccerManagerEndless manager in FindObjectsOfType(typeof(SoccerManagerEndless)))
+        {
+            manager.CancelInvoke();
+        }
         Destroy(livePlayer);
         DestroyAllSoccerAndEffects();
     }

@@ -61,6 +61,42 @@ public class SpawnerTests
 		Assert.False(first);
 		Assert.Single(Scenes.Balls());
 		Assert.NotSame(first, Play.Ball);
+
+		Play.Scene("arcade", ("EXP", 500));
+		GameManager.playingTime = 300f;
+		for (int tries = 0; (Scenes.Balls().Count > 0 || Scenes.Hud().Count == 0) && tries < 10000; tries++)
+		{
+			Engine.Run(0.1f);
+		}
+		SoccerManagerArcade.Reset();
+		GameManager.playingTime = 0f;
+		Engine.Run(2f);
+		Assert.Single(Scenes.Balls());
+	}
+
+	[Fact]
+	public void ShoeRoundAfterASpecialRoundPlaysAsNormal()
+	{
+		Play.Scene("arcade", ("EXP", 500));
+		GameManager.playingTime = 300f;
+		HashSet<Soccer> seen = new HashSet<Soccer>();
+		BallStyle last = BallStyle.Normal;
+		List<Soccer> shoeRound = null;
+		for (int tries = 0; shoeRound == null && tries < 20000; tries++)
+		{
+			Engine.Run(0.1f);
+			List<Soccer> born = Scenes.Balls().Where(seen.Add).ToList();
+			if (born.Any(b => b is SoccerShoe) && last != BallStyle.Normal)
+			{
+				shoeRound = born;
+			}
+			else if (born.Count > 0)
+			{
+				last = born[0].Style;
+			}
+		}
+		Assert.NotNull(shoeRound);
+		Assert.All(shoeRound, b => Assert.Equal(BallStyle.Normal, b.Style));
 	}
 
 	[Fact]

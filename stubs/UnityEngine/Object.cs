@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine.Object: the base of every scene object and component.
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -23,6 +24,20 @@ namespace UnityEngine
 			copy.transform.localPosition = position;
 			Engine.AwakeAll();
 			return original is GameObject ? copy : copy.GetComponent(original.GetType());
+		}
+
+		/// <summary>The components of that type on active objects in the scene.</summary>
+		public static Object[] FindObjectsOfType(Type type)
+		{
+			List<Object> found = new List<Object>();
+			foreach (GameObject obj in Engine.scene)
+			{
+				if (obj.activeInHierarchy)
+				{
+					found.AddRange(obj.components.FindAll(c => type.IsInstanceOfType(c)));
+				}
+			}
+			return found.ToArray();
 		}
 
 		/// <summary>Removes a GameObject with its children, or one component, at the end of the frame.</summary>
