@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -19,6 +20,15 @@ public class SpawnerTests
 			seen.UnionWith(Scenes.Balls());
 		}
 		return seen;
+	}
+
+	/// <summary>Runs in 0.1 s steps until done holds, for at most 1000 s.</summary>
+	static void RunUntil(Func<bool> done)
+	{
+		for (int tries = 0; !done() && tries < 10000; tries++)
+		{
+			Engine.Run(0.1f);
+		}
 	}
 
 	static HashSet<BallStyle> Styles(float seconds, bool earlyOnly = false)
@@ -64,10 +74,7 @@ public class SpawnerTests
 
 		Play.Scene("arcade", ("EXP", 500));
 		GameManager.playingTime = 300f;
-		for (int tries = 0; (Scenes.Balls().Count > 0 || Scenes.Hud().Count == 0) && tries < 10000; tries++)
-		{
-			Engine.Run(0.1f);
-		}
+		RunUntil(() => Scenes.Balls().Count == 0 && Scenes.Hud().Count > 0);
 		SoccerManagerArcade.Reset();
 		GameManager.playingTime = 0f;
 		Engine.Run(2f);
@@ -104,11 +111,7 @@ public class SpawnerTests
 	{
 		Play.Scene("arcade", ("EXP", 1100));
 		GameManager.playingTime = 300f;
-		int tries = 0;
-		while (!Scenes.Hud().Contains("Three Balls") && tries++ < 10000)
-		{
-			Engine.Run(0.1f);
-		}
+		RunUntil(() => Scenes.Hud().Contains("Three Balls"));
 		Assert.Contains("Three Balls", Scenes.Hud());
 		Engine.Run(3.6f);
 		List<Soccer> balls = Scenes.Balls();
