@@ -359,12 +359,11 @@ public class SoccerManagerArcade : MonoBehaviour
     /// </summary>
     private float CaculateBananaForce()
     {
-        float bforce = 0;
         // The curve ceiling stays at 2 until 120 s and reaches 4 at 720 s. At 420 s it is 3,
         // giving a magnitude of 2..3.
         float maxBForce = Mathf.Lerp(2f, 4f, (GameManager.playingTime - 120f) / 600f);
 
-        bforce = UnityEngine.Random.Range(2f, maxBForce);
+        float bforce = UnityEngine.Random.Range(2f, maxBForce);
         // Values 51..99 (49 of 99) curve one way and 1..50 curve the other.
         int sign = UnityEngine.Random.Range(1, 100) > 50 ? 1 : -1;
         print("Banana Force = " + bforce * sign);

@@ -213,11 +213,10 @@ public class SoccerManagerArcade_Old : MonoBehaviour
     /// </summary>
     private float CaculateBananaForce()
     {
-        float bforce = 0;
         // The ceiling is 2 until 90 s and 4 at 210 s; at 150 s it is 3.
         float maxBForce = Mathf.Lerp(2f, 4f, (GameManager.playingTime - 90f) / 120f);
 
-        bforce = UnityEngine.Random.Range(2f, maxBForce);
+        float bforce = UnityEngine.Random.Range(2f, maxBForce);
         // Values 51..99 (49 of 99) give +1; 1..50 give -1.
         int sign = UnityEngine.Random.Range(1, 100) > 50 ? 1 : -1;
         print("Banana Force = " + bforce * sign);

@@ -322,12 +322,11 @@ public class SoccerManagerEndless : MonoBehaviour
     /// </summary>
     private float CaculateBananaForce()
     {
-        float bforce = 0;
         // Grows with level rather than time: 2 + (level + 1) / TotalLevel × 7. Level 4 of 10 gives
         // 5.5, so the magnitude is 2..5.5. TotalLevel must be positive.
-        float maxBForce = 2 + (float)(LevelManager.CurrentLevel + 1) / (float)LevelManager.TotalLevel * 7f;;
+        float maxBForce = 2 + (float)(LevelManager.CurrentLevel + 1) / LevelManager.TotalLevel * 7f;
 
-        bforce = UnityEngine.Random.Range(2f, maxBForce);
+        float bforce = UnityEngine.Random.Range(2f, maxBForce);
         int sign = UnityEngine.Random.Range(1, 100) > 50 ? 1 : -1;
         print("Banana Force = " + bforce * sign);
 
@@ -340,7 +339,7 @@ public class SoccerManagerEndless : MonoBehaviour
     private float GetKickForce()
     {
         // 600 + (level + 1) / TotalLevel × 400. Level 4 of 10 gives 800, so the force is 750..800.
-        float maxLevelForce = 600 + (float)(LevelManager.CurrentLevel + 1) / (float)LevelManager.TotalLevel * 400f; 
+        float maxLevelForce = 600 + (float)(LevelManager.CurrentLevel + 1) / LevelManager.TotalLevel * 400f; 
         // Setting Random.seed replaces Unity's shared generator state for all scripts. The seed is
         // whole milliseconds since startup, so calls within the same millisecond start from the
         // same seed.
@@ -371,7 +370,7 @@ public class SoccerManagerEndless : MonoBehaviour
         float goalMaxX = Mathf.Lerp(AutoAdjust.Xmax, AutoAdjust.Xmax, GameManager.playingTime / 120f);
         // 7 − (level + 1) / TotalLevel × 3.2. Level 4 of 10 gives 5.4, and level + 1 = TotalLevel
         // gives 3.8.
-        float goalMaxY = 7f - (float)(LevelManager.CurrentLevel + 1) / (float)LevelManager.TotalLevel * 3.2f;
+        float goalMaxY = 7f - (float)(LevelManager.CurrentLevel + 1) / LevelManager.TotalLevel * 3.2f;
         UnityEngine.Random.seed = (int)(Time.realtimeSinceStartup * 1000f);
         Vector3 dir = new Vector3(UnityEngine.Random.Range(-goalMaxX, goalMaxX), UnityEngine.Random.Range(0, goalMaxY), 0);
 
