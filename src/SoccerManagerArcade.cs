@@ -185,7 +185,7 @@ public class SoccerManagerArcade : MonoBehaviour
         GameObject effect = effects[(int)DataManager.effect];
         // With fewer than 3 lives, Random.Range(1, 100) yields 1..99, and 61..99 picks the
         // extra-life ball: 39 of 99 values.
-        if (DataManager.lives < 3)
+        if (DataManager.lives < DataManager.maxLives)
         {
             if (UnityEngine.Random.Range(1, 100) > 60)
                 SpawnSoccerWithEffect(soccerLife, effect);

@@ -107,7 +107,7 @@ public class SoccerManagerArcade_Old : MonoBehaviour
     {
         GameObject soccerModel = soccers[(int)DataManager.model];
         GameObject effect = effects[(int)DataManager.effect];
-        if (DataManager.lives < 3)
+        if (DataManager.lives < DataManager.maxLives)
         {
             // With fewer than 3 lives, 61..99 of 1..99 picks the extra-life ball, about 39%.
             if (UnityEngine.Random.Range(1, 100) > 60)
